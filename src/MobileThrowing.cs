@@ -257,10 +257,11 @@ public class MobileThrowing : MonoBehaviour {
 			
 				if (GUI.Button(new Rect(Screen.width / 2 - Screen.width * 0.146f, Screen.height / 2 + Screen.height * 0.005f, Screen.width * 0.29f, Screen.height * 0.117f), "Выйти в меню", customButton))
 				{
-					// Time scale is global and survives scene loads, so it is reset here or the
-					// menu would stay frozen.
+					// Time scale and touches are global and survive scene loads, so both are reset
+					// here or the menu would stay frozen and the next level would ignore swipes.
 					Application.LoadLevel(0);
 					Time.timeScale = 1;
+					GlobalScript.TouchEnabled = true;
 					AdMobPlugin.GetComponent<AdMobPlugin>().Hide();
 				}
 				
