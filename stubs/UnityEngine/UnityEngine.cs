@@ -114,7 +114,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Transform transform { get { return gameObject.transform; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Camera camera { get { return gameObject.camera; } }
