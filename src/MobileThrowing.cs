@@ -121,6 +121,7 @@ public class MobileThrowing : MonoBehaviour {
 					if (!StopRecordingFirstHit && hit.rigidbody.gameObject.name == StickName) // Начальное касание рисование (если это вообще законченное имя)
 					{
 						this.FirstHit = hit.point;
+						this.LastHit = hit.point; // a drag released before the drop zone ends where it began
 						StopRecordingFirstHit = true;
 					}
 					

@@ -133,6 +133,9 @@ public class JobTests
 		Assert.Equal(1, GlobalScript.ThrowCount);
 		Assert.True(Body("DropZone").IsSleeping());
 		Assert.False(GameObject.Find("MainCamera").camera.enabled);
+		// A drag released on the bat, before the drop zone, ends where it began: no push.
+		Play("touch Began 640 144", "touch Ended 640 144");
+		Assert.Equal("(2.50, 0.00, 25.00)", bat.force.ToString());
 	}
 
 	[Fact]
