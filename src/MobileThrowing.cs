@@ -288,8 +288,9 @@ public class MobileThrowing : MonoBehaviour {
 		}else if (GlobalScript.ShowIcons)
 		{
 			// The level title shows for the first 10 seconds of unpaused play; the countdown does
-			// not advance while the menu is open.
-			timer -= 1 * Time.deltaTime;
+			// not advance while the menu is open, and only the repaint pass of a frame counts it.
+			if (Event.current.type == EventType.Repaint)
+				timer -= 1 * Time.deltaTime;
 			
 			if (timer > 0)
 			{

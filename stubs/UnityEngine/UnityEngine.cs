@@ -253,6 +253,15 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape = 27 }
 
+	public enum EventType { Repaint }
+
+	/// <summary>The host runs OnGUI once a frame, so the one GUI event it has is that frame's repaint.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public static class Input
 	{
 		public static int touchCount { get { return Host.Touch.HasValue ? 1 : 0; } }
