@@ -116,7 +116,7 @@ public class MyGUIscripts : MonoBehaviour {
 		// Centres a five-column grid: columns start 1.75 icon widths apart and span 8 icon widths
 		// in total (7 of offsets plus one icon). With a height of 700, icons are 100, so a width
 		// of 1200 gives a margin of 200.
-		float VerticalIndent = (Width - IconsHW * 8) / 2;
+		float HorizontalIndent = (Width - IconsHW * 8) / 2;
 		GUI.DrawTexture(new Rect(0, 0, Width, Height), BackGr, ScaleMode.StretchToFill);
 
 		if (GlobalScript.OptionsNumber == 0) // Основные кнопки
@@ -132,21 +132,21 @@ public class MyGUIscripts : MonoBehaviour {
 		{
 			// A locked button still draws and reacts, but the -2 check stops it from loading; all
 			// levels share scene 1, with the level number passed through GlobalScript.
-			if (GUI.Button(new Rect(VerticalIndent, IconsHW, IconsHW, IconsHW), "1", ButtonLevelChoise(StarsCountLevel1)) && StarsCountLevel1 != -2) { GlobalScript.LevelToLoad = 1; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 1.75F * IconsHW, IconsHW, IconsHW, IconsHW), "2", ButtonLevelChoise(StarsCountLevel2)) && StarsCountLevel2 != -2) { GlobalScript.LevelToLoad = 2; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 3.5F * IconsHW, IconsHW, IconsHW, IconsHW), "3", ButtonLevelChoise(StarsCountLevel3)) && StarsCountLevel3 != -2) { GlobalScript.LevelToLoad = 3; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 5.25F * IconsHW, IconsHW, IconsHW, IconsHW), "4", ButtonLevelChoise(StarsCountLevel4)) && StarsCountLevel4 != -2) { GlobalScript.LevelToLoad = 4; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 7F * IconsHW, IconsHW, IconsHW, IconsHW), "5", ButtonLevelChoise(StarsCountLevel5)) && StarsCountLevel5 != -2) { GlobalScript.LevelToLoad = 5; Application.LoadLevel(1);}			
-			if (GUI.Button(new Rect(VerticalIndent, 2.25F * IconsHW, IconsHW, IconsHW), "6", ButtonLevelChoise(StarsCountLevel6)) && StarsCountLevel6 != -2) { GlobalScript.LevelToLoad = 6; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 1.75F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "7", ButtonLevelChoise(StarsCountLevel7)) && StarsCountLevel7 != -2) { GlobalScript.LevelToLoad = 7; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 3.5F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "8", ButtonLevelChoise(StarsCountLevel8)) && StarsCountLevel8 != -2) { GlobalScript.LevelToLoad = 8; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 5.25F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "9", ButtonLevelChoise(StarsCountLevel9)) && StarsCountLevel9 != -2) { GlobalScript.LevelToLoad = 9; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 7F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "10", ButtonLevelChoise(StarsCountLevel10)) && StarsCountLevel10 != -2) { GlobalScript.LevelToLoad = 10; Application.LoadLevel(1);}			
-			if (GUI.Button(new Rect(VerticalIndent, 3.5F * IconsHW, IconsHW, IconsHW), "11", ButtonLevelChoise(StarsCountLevel11)) && StarsCountLevel11 != -2) { GlobalScript.LevelToLoad = 11; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 1.75F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "12", ButtonLevelChoise(StarsCountLevel12)) && StarsCountLevel12 != -2) { GlobalScript.LevelToLoad = 12; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 3.5F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "13", ButtonLevelChoise(StarsCountLevel13)) && StarsCountLevel13 != -2) { GlobalScript.LevelToLoad = 13; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 5.25F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "14", ButtonLevelChoise(StarsCountLevel14)) && StarsCountLevel14 != -2) { GlobalScript.LevelToLoad = 14; Application.LoadLevel(1);}
-			if (GUI.Button(new Rect(VerticalIndent + 7F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "15", ButtonLevelChoise(StarsCountLevel15)) && StarsCountLevel15 != -2) { GlobalScript.LevelToLoad = 15; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent, IconsHW, IconsHW, IconsHW), "1", ButtonLevelChoise(StarsCountLevel1)) && StarsCountLevel1 != -2) { GlobalScript.LevelToLoad = 1; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 1.75F * IconsHW, IconsHW, IconsHW, IconsHW), "2", ButtonLevelChoise(StarsCountLevel2)) && StarsCountLevel2 != -2) { GlobalScript.LevelToLoad = 2; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 3.5F * IconsHW, IconsHW, IconsHW, IconsHW), "3", ButtonLevelChoise(StarsCountLevel3)) && StarsCountLevel3 != -2) { GlobalScript.LevelToLoad = 3; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 5.25F * IconsHW, IconsHW, IconsHW, IconsHW), "4", ButtonLevelChoise(StarsCountLevel4)) && StarsCountLevel4 != -2) { GlobalScript.LevelToLoad = 4; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 7F * IconsHW, IconsHW, IconsHW, IconsHW), "5", ButtonLevelChoise(StarsCountLevel5)) && StarsCountLevel5 != -2) { GlobalScript.LevelToLoad = 5; Application.LoadLevel(1);}			
+			if (GUI.Button(new Rect(HorizontalIndent, 2.25F * IconsHW, IconsHW, IconsHW), "6", ButtonLevelChoise(StarsCountLevel6)) && StarsCountLevel6 != -2) { GlobalScript.LevelToLoad = 6; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 1.75F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "7", ButtonLevelChoise(StarsCountLevel7)) && StarsCountLevel7 != -2) { GlobalScript.LevelToLoad = 7; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 3.5F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "8", ButtonLevelChoise(StarsCountLevel8)) && StarsCountLevel8 != -2) { GlobalScript.LevelToLoad = 8; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 5.25F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "9", ButtonLevelChoise(StarsCountLevel9)) && StarsCountLevel9 != -2) { GlobalScript.LevelToLoad = 9; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 7F * IconsHW, 2.25F * IconsHW, IconsHW, IconsHW), "10", ButtonLevelChoise(StarsCountLevel10)) && StarsCountLevel10 != -2) { GlobalScript.LevelToLoad = 10; Application.LoadLevel(1);}			
+			if (GUI.Button(new Rect(HorizontalIndent, 3.5F * IconsHW, IconsHW, IconsHW), "11", ButtonLevelChoise(StarsCountLevel11)) && StarsCountLevel11 != -2) { GlobalScript.LevelToLoad = 11; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 1.75F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "12", ButtonLevelChoise(StarsCountLevel12)) && StarsCountLevel12 != -2) { GlobalScript.LevelToLoad = 12; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 3.5F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "13", ButtonLevelChoise(StarsCountLevel13)) && StarsCountLevel13 != -2) { GlobalScript.LevelToLoad = 13; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 5.25F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "14", ButtonLevelChoise(StarsCountLevel14)) && StarsCountLevel14 != -2) { GlobalScript.LevelToLoad = 14; Application.LoadLevel(1);}
+			if (GUI.Button(new Rect(HorizontalIndent + 7F * IconsHW, 3.5F * IconsHW, IconsHW, IconsHW), "15", ButtonLevelChoise(StarsCountLevel15)) && StarsCountLevel15 != -2) { GlobalScript.LevelToLoad = 15; Application.LoadLevel(1);}
 			if (GUI.Button(new Rect(Width / 2 - Width * 0.0915f, 5.25F * IconsHW, Width * 0.183f, Height * 0.100f), "Назад", customButton)) { GlobalScript.OptionsNumber = 0; }
 			// Escape returns from the level grid or the rules page to the main buttons.
 			if (Input.GetKeyDown(KeyCode.Escape)) { GlobalScript.OptionsNumber = 0; }
